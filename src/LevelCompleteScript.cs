@@ -36,8 +36,8 @@ public class LevelCompleteScript : MonoBehaviour {
 
         }
 
-        // LevelNo advances after every completion.
-        PlayerPrefs.SetInt("LevelNo", levelno + 1);
+        // LevelNo advances after every completion, up to level 15.
+        PlayerPrefs.SetInt("LevelNo", levelno != 15 ? levelno + 1 : levelno);
 
 
 

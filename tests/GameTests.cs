@@ -136,7 +136,9 @@ public class GameTests {
 		PlayerPrefs.SetInt ("UnlockLevels", 15);
 		Run ("OnHome", "OnPlay", "OnSelect", "OnLevelSelect 15", "enter target", "wait 1");
 		Assert.Equal (15, PlayerPrefs.GetInt ("UnlockLevels"));
-		Assert.Equal (16, PlayerPrefs.GetInt ("LevelNo"));
+		Assert.Equal (15, PlayerPrefs.GetInt ("LevelNo"));
+		Run ("OnNext");
+		Assert.True (Shows ("Level 15"));
 	}
 
 	[Fact]
