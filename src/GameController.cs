@@ -125,8 +125,6 @@ public class GameController : MonoBehaviour
 
         LoadingImage.SetActive(true);
 
-        int a = PlayerPrefs.GetInt("LevelNo");
-
         SceneManager.LoadScene("GamePlay");
 
     }
