@@ -29,7 +29,7 @@ public class CollisionScript : MonoBehaviour {
 	IEnumerator Method()
 	{
 		yield return new WaitForSeconds (5f);
-		GameController.OLevelFail.gameObject.transform.FindChild("levelFail").gameObject.SetActive(true);
+		GameController.OLevelFail.transform.FindChild("levelFail").gameObject.SetActive(true);
 		AudioSource[] audio = FindObjectsOfType (typeof(AudioSource)) as AudioSource[];
 		foreach(AudioSource a in audio)
         {
